@@ -202,6 +202,7 @@ namespace Keysight.KtPUsbChassis
             }
             Session.InstrumentSerialNumber = serial.ToString();
             Session.InstrumentModel = model.ToString();
+            _numFans = nFans;
 
             // The module count is read only when the FPGA is running. Otherwise _numPxiModules
             // keeps its current value, which is 0 on a fresh driver.
@@ -261,7 +262,7 @@ namespace Keysight.KtPUsbChassis
             }
             if (result != ingIOLib.IngotInterface.Error.NONE)
             {
-                throw new KtPUsbChassisException("ERROR_NOT_INITIALIZED");
+                throw new KtPUsbChassisException(KtPUsbChassis.ERROR_NOT_INITIALIZED);
             }
             
             // remove any preceeding VISA stuff
@@ -299,8 +300,23 @@ namespace Keysight.KtPUsbChassis
         {
         }
 
+        /// <summary>
+        /// Registers the repeated-capability collections: one fan "Fan1".."FanN" for each fan the
+        /// chassis reports. The driver holds no count or names for the temperature sensors,
+        /// voltage rails, clocks and trigger ports, so those collections are empty.
+        /// </summary>
         internal void FinalConstruct()
         {
+            System.Collections.Generic.List<IKtPUsbChassisFan> fans = new System.Collections.Generic.List<IKtPUsbChassisFan>();
+            for (uint i = 1; i <= _numFans; i++)
+            {
+                fans.Add(new KtPUsbChassisFan("Fan" + i));
+            }
+            this.CollectionStyleRepCaps.Add(typeof(Keysight.KtPUsbChassis.KtPUsbChassisFan), new KtPUsbChassisFanCollection(fans));
+            this.CollectionStyleRepCaps.Add(typeof(Keysight.KtPUsbChassis.KtPUsbChassisTemperatureSensor), new KtPUsbChassisTemperatureSensorCollection(new IKtPUsbChassisTemperatureSensor[0]));
+            this.CollectionStyleRepCaps.Add(typeof(Keysight.KtPUsbChassis.KtPUsbChassisVoltageRail), new KtPUsbChassisVoltageRailCollection(new IKtPUsbChassisVoltageRail[0]));
+            this.CollectionStyleRepCaps.Add(typeof(Keysight.KtPUsbChassis.KtPUsbChassisClocks), new KtPUsbChassisClockCollection(new IKtPUsbChassisClock[0]));
+            this.CollectionStyleRepCaps.Add(typeof(Keysight.KtPUsbChassis.KtPUsbChassisTriggerPort), new KtPUsbChassisTriggerPortCollection(new IKtPUsbChassisTriggerPort[0]));
         }
 
         /// <summary>
