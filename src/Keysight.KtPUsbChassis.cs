@@ -1057,13 +1057,20 @@ namespace Keysight.KtPUsbChassis
                 }
 
                 // Ten cycles of 250 ms on and 250 ms off blink the chassis for about five seconds,
-                // and the driver lock is held for that whole time.
+                // and the driver lock is held for that whole time. A nonzero status from either
+                // switch throws.
                 for (int i = 0; i < 10; i++)
                 {
                     global::System.Threading.Thread.Sleep(250);
-                    this._ingotInterface.ingSetChassisIdentify.Invoke(_hwID, true);
+                    if (this._ingotInterface.ingSetChassisIdentify.Invoke(_hwID, true) != 0)
+                    {
+                        throw new KtPUsbChassisException(KtPUsbChassis.ERROR_CHASSIS_API);
+                    }
                     global::System.Threading.Thread.Sleep(250);
-                    this._ingotInterface.ingSetChassisIdentify.Invoke(_hwID, false);
+                    if (this._ingotInterface.ingSetChassisIdentify.Invoke(_hwID, false) != 0)
+                    {
+                        throw new KtPUsbChassisException(KtPUsbChassis.ERROR_CHASSIS_API);
+                    }
                 }
                 this.PollInstrumentErrors();
             }

@@ -282,6 +282,7 @@ public class KtPUsbChassisTests
             IngotInterface.Attached.Clear();
             Assert.Throws<KtPUsbChassisException>(() => driver.System.UpdateFw());
             Assert.Throws<KtPUsbChassisException>(() => driver.System.FwUpToDate);
+            Assert.Throws<KtPUsbChassisException>(() => driver.System.Identify());
         }
     }
 
