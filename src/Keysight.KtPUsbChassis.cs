@@ -174,21 +174,18 @@ namespace Keysight.KtPUsbChassis
                 return;
             }
 
-            uint pNum = 0;
+            uint chassisCount = 0;
             // Chassis enumeration must succeed before any per-chassis query. Any status other than
             // NONE aborts identification.
-            status = (ingIOLib.IngotInterface.Error)_ingotInterface.ingSearchForAttachedChassis.Invoke(out pNum);
+            status = (ingIOLib.IngotInterface.Error)_ingotInterface.ingSearchForAttachedChassis.Invoke(out chassisCount);
             if (status != ingIOLib.IngotInterface.Error.NONE)
             {
-                string errorLabel = "Error enumerating chassis.";
-                throw new KtPUsbChassisException(errorLabel);
+                throw new KtPUsbChassisException("Error enumerating chassis.");
             }
 
-            System.Text.StringBuilder[] resources = new System.Text.StringBuilder[pNum];
             System.Text.StringBuilder serial = new System.Text.StringBuilder("", 32);
             System.Text.StringBuilder vendor = new System.Text.StringBuilder("", 256);
             System.Text.StringBuilder model = new System.Text.StringBuilder("", 32);
-            System.Text.StringBuilder options = new System.Text.StringBuilder("", 2048);
 
             uint nPXIModules = 0;
             uint nFans = 0;
