@@ -1146,25 +1146,23 @@ namespace Keysight.KtPUsbChassis
                 using (AcquireLock())
                 {
                     this.CheckDisposed();
-                    bool driverChecklibRes;
+                    bool upToDate;
                     bool returnValue;
                     if (this.Session.InitOptions.SimulationEnabled == true)
                     {
                         // Simulation returns the constant True, so a reset in simulation never
                         // depends on the firmware state.
-                        driverChecklibRes = global::System.Convert.ToBoolean("True");
-                        returnValue = driverChecklibRes;
+                        returnValue = true;
                         this.PollInstrumentErrors();
                         return returnValue;
                     }
-                    driverChecklibRes = false;
                     // A nonzero return means the check itself failed, which throws instead of
                     // reporting false. Only a successful call yields the out value.
-                    if (_ingotInterface.ingFWUpToDate.Invoke(_hwID, out driverChecklibRes) != 0)
+                    if (_ingotInterface.ingFWUpToDate.Invoke(_hwID, out upToDate) != 0)
                     {
                         throw new KtPUsbChassisException("Error checking chassis firmware revision.");
                     }
-                    returnValue = driverChecklibRes;
+                    returnValue = upToDate;
                     this.PollInstrumentErrors();
                     return returnValue;
                 }
@@ -1216,14 +1214,12 @@ namespace Keysight.KtPUsbChassis
                 using (AcquireLock())
                 {
                     this.CheckDisposed();
-                    bool driverChecklibRes;
                     bool returnValue;
                     if (this.Session.InitOptions.SimulationEnabled == true)
                     {
                         // Simulation reports the lock as held without consulting Status, which is
                         // null when simulating.
-                        driverChecklibRes = global::System.Convert.ToBoolean("True");
-                        returnValue = driverChecklibRes;
+                        returnValue = true;
                         this.PollInstrumentErrors();
                         return returnValue;
                     }
@@ -1248,7 +1244,7 @@ namespace Keysight.KtPUsbChassis
                 using (AcquireLock())
                 {
                     this.CheckDisposed();
-                    bool driverChecklibRes;
+                    bool externalInput;
                     RefClockSource returnValue;
                     if (this.Session.InitOptions.SimulationEnabled == true)
                     {
@@ -1262,21 +1258,20 @@ namespace Keysight.KtPUsbChassis
                         }
                         else
                         {
-                            returnValue = (RefClockSource)global::System.Enum.Parse(typeof(RefClockSource), "Internal");
+                            returnValue = RefClockSource.Internal;
                         }
                         this.PollInstrumentErrors();
                         return returnValue;
                     }
-                    driverChecklibRes = true;
                     // A true external 10 MHz input state maps to External and false maps to
                     // Internal. A nonzero call status throws before the value is used.
-                    if (_ingotInterface.ingGetExt10MHzRefInputState.Invoke(_hwID, out driverChecklibRes) != 0)
+                    if (_ingotInterface.ingGetExt10MHzRefInputState.Invoke(_hwID, out externalInput) != 0)
                     {
                         throw new KtPUsbChassisException("Unable to determine reference clock state.");
                     }
                     // The chassis reports only whether the external input is enabled. There is no
                     // third state, so any value other than true reads as Internal.
-                    if (driverChecklibRes == true)
+                    if (externalInput == true)
                     {
                         returnValue = RefClockSource.External;
                         this.PollInstrumentErrors();
@@ -1367,15 +1362,13 @@ namespace Keysight.KtPUsbChassis
                 using (AcquireLock())
                 {
                     this.CheckDisposed();
-                    bool driverChecklibRes;
                     bool returnValue;
                     if (this.Session.InitOptions.SimulationEnabled == true)
                     {
                         // Simulation always reports the alarm as raised. IsPhaseLocked also
                         // reports True in simulation, because neither value comes from the status
                         // bit there.
-                        driverChecklibRes = global::System.Convert.ToBoolean("True");
-                        returnValue = driverChecklibRes;
+                        returnValue = true;
                         this.PollInstrumentErrors();
                         return returnValue;
                     }
