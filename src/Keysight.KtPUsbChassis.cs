@@ -1288,7 +1288,6 @@ namespace Keysight.KtPUsbChassis
                 using (AcquireLock())
                 {
                     this.CheckDisposed();
-                    int driverSetValReq;
                     if (this.Session.InitOptions.SimulationEnabled == true)
                     {
                         // In simulation the value goes to the cache, and the getter returns it
@@ -1297,14 +1296,9 @@ namespace Keysight.KtPUsbChassis
                         this.PollInstrumentErrors();
                         return;
                     }
-                    driverSetValReq = 0;
                     // Only External sends true to the chassis. Every other enum value selects the
                     // internal reference.
-                    if (value == RefClockSource.External)
-                    {
-                        driverSetValReq = 1;
-                    }
-                    if (this._ingotInterface.ingSetExt10MHzRefInputState.Invoke(_hwID, driverSetValReq == 1) != 0)
+                    if (this._ingotInterface.ingSetExt10MHzRefInputState.Invoke(_hwID, value == RefClockSource.External) != 0)
                     {
                         throw new KtPUsbChassisException("Unable to set reference clock source.");
                     }
