@@ -31,7 +31,7 @@ public class KtPUsbChassisTests
         return new KtPUsbChassis(Resource, false, false, options);
     }
 
-    // Job 1: open a session
+    // Open a session
     [Fact]
     public void OpensWithEachConstructor()
     {
@@ -100,7 +100,7 @@ public class KtPUsbChassisTests
         }
     }
 
-    // Job 2: driver identity
+    // Driver identity
     [Fact]
     public void IdentityComesFromTheDriverAssembly()
     {
@@ -118,7 +118,7 @@ public class KtPUsbChassisTests
         }
     }
 
-    // Job 3: driver operation
+    // Driver operation
     [Fact]
     public void OperationFollowsTheOptionString()
     {
@@ -173,7 +173,7 @@ public class KtPUsbChassisTests
         }
     }
 
-    // Job 4: utility
+    // Utility
     [Fact]
     public void ResetSetsReferenceClockInternalOnlyWithCurrentFirmware()
     {
@@ -250,7 +250,7 @@ public class KtPUsbChassisTests
         Assert.Throws<ObjectDisposedException>(() => disposed.Utility.Lock());
     }
 
-    // Job 5: system
+    // System
     [Fact]
     public void SystemInSimulation()
     {
@@ -286,7 +286,7 @@ public class KtPUsbChassisTests
         }
     }
 
-    // Job 6: reference clock
+    // Reference clock
     [Fact]
     public void ReferenceClockOnChassis()
     {
@@ -329,7 +329,7 @@ public class KtPUsbChassisTests
         }
     }
 
-    // Job 7: chassis parts
+    // Chassis parts
     [Fact]
     public void PartsComeFromTheRegistry()
     {
@@ -346,7 +346,7 @@ public class KtPUsbChassisTests
         }
     }
 
-    // Job 8: IServiceProvider
+    // IServiceProvider
     [Fact]
     public void GetServiceReturnsTheDriverForItsInterfaces()
     {
