@@ -322,32 +322,32 @@ namespace Keysight.KtPUsbChassis
         /// </summary>
         internal double[] GetSimArrayDouble(int elements)
         {
-            double[] empty = new double[elements];
+            double[] zeros = new double[elements];
             for (int i = 0; i < elements; i++)
             {
-                empty[i] = 0;
+                zeros[i] = 0;
             }
-            return empty;
+            return zeros;
         }
 
         internal int[] GetSimArrayInt(int elements)
         {
-            int[] empty = new int[elements];
+            int[] zeros = new int[elements];
             for (int i = 0; i < elements; i++)
             {
-                empty[i] = 0;
+                zeros[i] = 0;
             }
-            return empty;
+            return zeros;
         }
 
         internal byte[] GetSimArrayByte(int elements)
         {
-            byte[] empty = new byte[elements];
+            byte[] zeros = new byte[elements];
             for (int i = 0; i < elements; i++)
             {
-                empty[i] = 0;
+                zeros[i] = 0;
             }
-            return empty;
+            return zeros;
         }
 
         /// <summary>
@@ -404,12 +404,12 @@ namespace Keysight.KtPUsbChassis
             // The waveform holds points zeros. A negative count throws before the waveform is
             // filled.
             Ivi.Driver.IWaveform<double> returnWfm = new Ivi.Driver.Waveform<double>(Ivi.Driver.PrecisionTimeSpan.FromMilliseconds(10));
-            double[] empty = new double[points];
+            double[] zeros = new double[points];
             for (int i = 0; i < points; i++)
             {
-                empty[i] = 0;
+                zeros[i] = 0;
             }
-            returnWfm.PutElements(empty);
+            returnWfm.PutElements(zeros);
             return returnWfm;
         }
 
